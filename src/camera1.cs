@@ -8,10 +8,11 @@ public class camera1 : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Computes pos from the target but never assigns it, so the camera does not move.
+	/// Follows the target 90 units behind it on z.
 	/// </summary>
 	void FixedUpdate () {
         pos = target.position;
         pos.z = target.position.z-90;
+        transform.position = pos;
 	}
 }

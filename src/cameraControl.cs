@@ -9,11 +9,12 @@ public class cameraControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Builds an offset of +30 x and +30 z in a local only; the camera transform is not changed.
+	/// Follows the target at an offset of +30 x and +30 z.
 	/// </summary>
 	void FixedUpdate () {
         pos = target.position;
         pos.z = target.position.z + 30;
         pos.x = target.position.x + 30;
+        transform.position = pos;
 	}
 }

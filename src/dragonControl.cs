@@ -212,11 +212,9 @@ public class dragonControl : MonoBehaviour {
                     soundManager.ins.playDragonFly();
                     StartCoroutine(shootHold1());
                 }
-                 
+                // Set only when the tap fired, so a miss keeps the shot for the next tap.
+                fireOnce = true;
             }
-            // Set even when the ray misses, so a miss uses up the shot until the next cannon is
-            // reached.
-            fireOnce = true;
         }
         // While held, the click-rotate cannon turns 1.5 degrees per frame, so turn speed follows
         // frame rate.

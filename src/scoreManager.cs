@@ -63,6 +63,6 @@ public class scoreManager : MonoBehaviour
     }
     public void watchVideoClick()
     {
-        print("Call Your Reward Ad");
+        Android_Unity_Ads.m_Android_Unity_Ads.ShiPinShow();
     }
 }
