@@ -35,7 +35,7 @@ namespace UnityEngine
             log.Clear();
             PlayerPrefs.values.Clear();
             Input.Reset();
-            Time.time = Time.deltaTime = 0;
+            Time.deltaTime = 0;
             Time.timeScale = 1;
             Time.elapsed = 0;
             RenderSettings.skybox = new Material();
@@ -59,7 +59,6 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.elapsed += Time.deltaTime;
-            Time.time = (float)Time.elapsed;
             Input.NextFrame();
 
             List<Component> awake;
@@ -158,7 +157,7 @@ namespace UnityEngine
     {
         internal static double elapsed;
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
+        public static float time { get { return (float)elapsed; } }
         public static float timeScale = 1;
     }
 
