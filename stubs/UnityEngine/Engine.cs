@@ -80,12 +80,13 @@ namespace UnityEngine
 
         static bool Enabled(Component c) { return !(c is Behaviour b) || b.enabled; }
 
-        // Scripts on objects that are alive and active, in the order they were made.
+        // Scripts on active objects, in the order they were made; destroyed objects leave the list only at the end
+        // of a frame, so none is destroyed while a frame runs through it.
         static List<Component> Live(Predicate<Component> match)
         {
             var found = new List<Component>();
             foreach (GameObject o in objects.ToArray())
-                if (!o.destroyed && o.activeInHierarchy)
+                if (o.activeInHierarchy)
                     foreach (Component c in o.components)
                         if (c is MonoBehaviour && match(c)) found.Add(c);
             return found;
@@ -94,14 +95,14 @@ namespace UnityEngine
         static void Each(string message)
         {
             foreach (Component c in Live(c => c.started))
-                if (!c.destroyed && c.gameObject.activeInHierarchy && Enabled(c)) Send(c, message);
+                if (c.gameObject.activeInHierarchy && Enabled(c)) Send(c, message);
         }
 
         // Messages are found by name, private ones too.
         internal static void SendAll(GameObject target, string message, object argument = null)
         {
             foreach (Component c in target.components.ToArray())
-                if (c is MonoBehaviour && !target.destroyed) Send(c, message, argument);
+                if (c is MonoBehaviour) Send(c, message, argument);
         }
 
         static void Send(Component c, string message, object argument = null)
@@ -117,7 +118,7 @@ namespace UnityEngine
 
         static void Step(MonoBehaviour owner, IEnumerator routine)
         {
-            if (owner.destroyed || owner.gameObject.destroyed || !owner.gameObject.activeInHierarchy || !routine.MoveNext()) return;
+            if (owner.destroyed || !owner.gameObject.activeInHierarchy || !routine.MoveNext()) return;
             double wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
             coroutines.Add((owner, routine, Time.elapsed + wait, frameCount));
         }
