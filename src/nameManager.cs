@@ -78,6 +78,8 @@ public class nameManager : MonoBehaviour
     }
     public void changeUserNameButton()
     {
+        // A pending opponent search would show its result over the name form.
+        StopAllCoroutines();
         nameFill.SetActive(true);
         nameShow.SetActive(false);
         loading.SetActive(false);

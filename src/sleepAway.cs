@@ -110,7 +110,8 @@ public class sleepAway : MonoBehaviour
     public void pauseBt()
     {
         pauseBool = true;
-        // Pausing freezes the body and the child model's Animator; play() restores both.
+        // Pausing freezes the body and the child model's Animator; play() restores both, but the body
+        // stays frozen before the first press and after a crash (its collider is then off).
         rb.isKinematic = true;
         DialogPause.SetActive(true);
         transform.GetChild(0).GetComponent<Animator>().enabled = false;
@@ -120,7 +121,7 @@ public class sleepAway : MonoBehaviour
     {
         DialogPause.SetActive(false);
         pauseBool = false;
-        rb.isKinematic = false;
+        rb.isKinematic = !startRace || !GetComponent<BoxCollider>().enabled;
         transform.GetChild(0).GetComponent<Animator>().enabled = true;
     }
 }

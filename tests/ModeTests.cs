@@ -104,6 +104,8 @@ public class ModeTests
         player.earnCoin.AddComponent<Text>();
         Rigidbody body = player.GetComponent<Rigidbody>();
         Engine.Run(0.1f);
+        player.pauseBt();
+        player.play();
         Assert.True(body.isKinematic);
 
         Engine.Press(new Vector3(-100, 0, 0));
@@ -132,6 +134,8 @@ public class ModeTests
         Engine.Frame();
         Assert.False(player.transform.GetChild(0).gameObject.activeSelf);
         Assert.False(player.GetComponent<BoxCollider>().enabled);
+        player.pauseBt();
+        player.play();
         Assert.True(body.isKinematic);
         Assert.Equal(1, Count("Play blockHit"));
         Engine.Run(1.1f);

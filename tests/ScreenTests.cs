@@ -55,6 +55,13 @@ public class ScreenTests
         Assert.Equal("enter name...", screen.getUserName.text);
 
         screen.findOpponentButton();
+        Engine.Run(1);
+        screen.changeUserNameButton();
+        Engine.Run(3);
+        Assert.False(screen.opponentName.activeSelf || screen.finalSubmit.activeSelf);
+        screen.onSubmitInput();
+
+        screen.findOpponentButton();
         Assert.True(screen.loading.activeSelf);
         Engine.Run(2.9f);
         Assert.False(screen.opponentName.activeSelf);

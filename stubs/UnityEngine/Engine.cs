@@ -116,6 +116,8 @@ namespace UnityEngine
         // Runs a coroutine up to its next yield; it goes on in a later frame, once its wait (in scaled time) is over.
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) { Step(owner, routine); }
 
+        internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(entry => entry.owner == owner); }
+
         static void Step(MonoBehaviour owner, IEnumerator routine)
         {
             if (owner.destroyed || !owner.gameObject.activeInHierarchy || !routine.MoveNext()) return;
