@@ -104,6 +104,7 @@ public class ModeTests
         player.earnCoin.AddComponent<Text>();
         Rigidbody body = player.GetComponent<Rigidbody>();
         Engine.Run(0.1f);
+        Assert.True(body.isKinematic);
         player.pauseBt();
         player.play();
         Assert.True(body.isKinematic);
@@ -134,6 +135,7 @@ public class ModeTests
         Engine.Frame();
         Assert.False(player.transform.GetChild(0).gameObject.activeSelf);
         Assert.False(player.GetComponent<BoxCollider>().enabled);
+        Assert.True(body.isKinematic);
         player.pauseBt();
         player.play();
         Assert.True(body.isKinematic);
