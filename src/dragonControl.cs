@@ -13,7 +13,7 @@ public class dragonControl : MonoBehaviour {
     /// <summary>
     /// Guards ads() so one run shows the fail interstitial only once.
     /// </summary>
-    bool isnoi=true;
+    bool failAdPending=true;
     [HideInInspector]
     public GameObject BlackBird;
     
@@ -85,13 +85,13 @@ public class dragonControl : MonoBehaviour {
 
         // Stored but not read elsewhere in this class.
         offset = Camera.main.transform.position - transform.position;
-        isnoi = true;
+        failAdPending = true;
     }
 
     void Update()
     {
         // Leaving the band y from -100 to 500 counts as a fail; this repeats every frame while out
-        // of range, but isnoi keeps the ad to one showing.
+        // of range, but failAdPending keeps the ad to one showing.
         if (transform.position.y >= 500 || transform.position.y <= -100)
         {
             blockerFlag = true;
@@ -289,9 +289,9 @@ public class dragonControl : MonoBehaviour {
     /// </summary>
     void ads()
     {
-        if(isnoi)
+        if(failAdPending)
         {
-            isnoi = false;
+            failAdPending = false;
             Android_Unity_Ads.ChaPing_Id = 1000;
             Android_Unity_Ads.ChaPingShow();
             
