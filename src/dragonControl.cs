@@ -22,7 +22,7 @@ public class dragonControl : MonoBehaviour {
     Animator anim;
     bool definePathAnime;
     Rigidbody rb;
-    GameObject gm;
+    GameObject heldCannon;
 
     public Transform[] path;
     int pathInt;
@@ -96,7 +96,7 @@ public class dragonControl : MonoBehaviour {
         {
             blockerFlag = true;
             this.gameObject.transform.parent = null;
-            gm = null;
+            heldCannon = null;
             rb.isKinematic = false;
             rb.velocity = Vector3.zero;
             rb.angularVelocity = Vector3.zero;
@@ -153,7 +153,7 @@ public class dragonControl : MonoBehaviour {
         anim.Play("fly");
         // Counts shots; the first tap is handled in InputMethod, so this only adds to it.
         gameManager.tap++;
-        gm = null;
+        heldCannon = null;
       
     }
 
@@ -176,7 +176,7 @@ public class dragonControl : MonoBehaviour {
 
         clickRotate = false;
         anim.Play("fly");
-        gm = null;
+        heldCannon = null;
     }
 
     /// <summary>
@@ -204,9 +204,9 @@ public class dragonControl : MonoBehaviour {
                 }
                 else
                 {
-                    if (gm != null)
+                    if (heldCannon != null)
                     {
-                       gm.GetComponent<Animator>().Play("cannonVibrate");
+                       heldCannon.GetComponent<Animator>().Play("cannonVibrate");
 
                     }
                     soundManager.ins.playDragonFly();
@@ -223,7 +223,7 @@ public class dragonControl : MonoBehaviour {
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 100) && hit.collider != null && hit.collider.gameObject.tag == "button")
             {
-                gm.transform.Rotate(0,0,1.5f);
+                heldCannon.transform.Rotate(0,0,1.5f);
                 
             }
         }
@@ -232,9 +232,9 @@ public class dragonControl : MonoBehaviour {
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, 100) && hit.collider != null && hit.collider.gameObject.tag == "button")
             {
-                if (gm != null)
+                if (heldCannon != null)
                 {
-                    gm.GetComponent<Animator>().Play("cannonVibrate");
+                    heldCannon.GetComponent<Animator>().Play("cannonVibrate");
                  }
 
                 soundManager.ins.playDragonFly();
@@ -253,7 +253,7 @@ public class dragonControl : MonoBehaviour {
         firePS.transform.position = transform.position;
       firePS.transform.rotation=transform.rotation;
         firePS.GetComponentInChildren<ParticleSystem>().Play(true);
-        gm.GetComponent<Animator>().Play("goldenShoot");
+        heldCannon.GetComponent<Animator>().Play("goldenShoot");
         yield return new WaitForSeconds(0.65f);
         rb.isKinematic = false;
         rb.AddForce(transform.right * force, ForceMode.Impulse);
@@ -307,7 +307,7 @@ public class dragonControl : MonoBehaviour {
         yield return new WaitForSeconds(0.3f);
         firePS.transform.position = transform.position;
         firePS.transform.rotation = transform.rotation;
-        gm.GetComponent<Animator>().Play("cannonDefineVibrat");
+        heldCannon.GetComponent<Animator>().Play("cannonDefineVibrat");
         yield return new WaitForSeconds(0.65f);
          firePS.GetComponentInChildren<ParticleSystem>().Play(true);
         pathHold = true;
@@ -327,7 +327,7 @@ public class dragonControl : MonoBehaviour {
             pathHold2 = true;
             transform.position = col.gameObject.transform.position;
             transform.rotation = col.gameObject.transform.rotation;
-            gm = col.gameObject;
+            heldCannon = col.gameObject;
             rb.useGravity = false;
             rb.velocity = Vector3.zero;
             rb.angularVelocity = Vector3.zero;
@@ -338,7 +338,7 @@ public class dragonControl : MonoBehaviour {
             StartCoroutine(hold());
             
             scorePoint++;
-            gm.GetComponent<Animator>().Play("cannonReceive");
+            heldCannon.GetComponent<Animator>().Play("cannonReceive");
             anim.Play("cannon");
             definePathAnime = false;
             soundManager.ins.playAutoFire();
@@ -352,11 +352,11 @@ public class dragonControl : MonoBehaviour {
             rb.isKinematic = true;
             pathHold = false;
             pathHold2 = false;
-            gm = col.gameObject;
+            heldCannon = col.gameObject;
             scorePoint++;
             // Disabling the collider stops the same cannon from catching the player again.
-            gm.GetComponent<BoxCollider>().enabled = false;
-            gm.GetComponent<Animator>().Play("cannonReceive");
+            heldCannon.GetComponent<BoxCollider>().enabled = false;
+            heldCannon.GetComponent<Animator>().Play("cannonReceive");
             anim.Play("cannon");
             fireOnce = false;
         }
@@ -366,14 +366,14 @@ public class dragonControl : MonoBehaviour {
             transform.rotation = col.gameObject.transform.rotation;
             transform.localScale=new Vector3(1f, 1f, 1f);
             rb.isKinematic = true;
-            gm = col.gameObject;
+            heldCannon = col.gameObject;
             // Parented so the player rides along as this cannon moves.
-            gameObject.transform.parent = gm.transform;
+            gameObject.transform.parent = heldCannon.transform;
             pathHold = false;
             pathHold2 = false;
             scorePoint++;
-            gm.GetComponent<BoxCollider>().enabled = false;
-            gm.GetComponent<Animator>().Play("cannonReceive");
+            heldCannon.GetComponent<BoxCollider>().enabled = false;
+            heldCannon.GetComponent<Animator>().Play("cannonReceive");
             anim.Play("cannon");
             fireOnce = false;
         }
@@ -382,13 +382,13 @@ public class dragonControl : MonoBehaviour {
             transform.position = col.gameObject.transform.position;
             transform.rotation = col.gameObject.transform.rotation;
             rb.isKinematic = true;
-            gm = col.gameObject;
-            gameObject.transform.parent = gm.transform;
+            heldCannon = col.gameObject;
+            gameObject.transform.parent = heldCannon.transform;
             pathHold = false;
             pathHold2 = false;
             scorePoint++;
-            gm.GetComponent<BoxCollider>().enabled = false;
-            gm.GetComponent<Animator>().Play("cannonReceive");
+            heldCannon.GetComponent<BoxCollider>().enabled = false;
+            heldCannon.GetComponent<Animator>().Play("cannonReceive");
             anim.Play("cannon");
             fireOnce = false;
         }
@@ -397,13 +397,13 @@ public class dragonControl : MonoBehaviour {
             transform.position = col.gameObject.transform.position;
             transform.rotation = col.gameObject.transform.rotation;
             rb.isKinematic = true;
-            gm = col.gameObject;
-            gameObject.transform.parent = gm.transform;
+            heldCannon = col.gameObject;
+            gameObject.transform.parent = heldCannon.transform;
             pathHold = false;
             pathHold2 = false;
             scorePoint++;
             clickRotate = true;
-            gm.GetComponent<Animator>().Play("cannonReceive");
+            heldCannon.GetComponent<Animator>().Play("cannonReceive");
             anim.Play("cannon");
             fireOnce = false;
         }
@@ -411,7 +411,7 @@ public class dragonControl : MonoBehaviour {
         {
             transform.position = col.gameObject.transform.position;
             transform.rotation = col.gameObject.transform.rotation;
-            gm = col.gameObject;
+            heldCannon = col.gameObject;
             rb.isKinematic = true;
             pathHold = false;
             pathHold2 = false;
@@ -426,7 +426,7 @@ public class dragonControl : MonoBehaviour {
                 PlayerPrefs.SetInt("OpenLevelNo", PlayerPrefs.GetInt("OpenLevelNo") + 1);
             }
 
-            gm.GetComponent<Animator>().Play("cannonReceive");
+            heldCannon.GetComponent<Animator>().Play("cannonReceive");
             anim.Play("cannon");
 
         }
@@ -448,7 +448,7 @@ public class dragonControl : MonoBehaviour {
         {
             blockerFlag = true;
             this.gameObject.transform.parent = null;
-            gm = null;
+            heldCannon = null;
             rb.isKinematic = false;
             soundManager.ins.playBlockHit();
             StartCoroutine(holdFailedBox());
@@ -481,7 +481,7 @@ public class dragonControl : MonoBehaviour {
             {
                 blockerFlag = true;
                 this.gameObject.transform.parent = null;
-                gm = null;
+                heldCannon = null;
                 anim.StopPlayback();
                 // Freezes the body in place instead of letting it fall like the other fail paths.
                 rb.isKinematic = true;
