@@ -110,9 +110,8 @@ public class dragonControl : MonoBehaviour {
         // animator is frozen at speed 0.
         if (gameManager.tap > 0 && !gameManager.pauseFlag && !blockerFlag)
         {
+            // The counter grows 0.05 per frame; nothing reads it.
             blackBirdCount += 0.05f;
-            // Computed but unused; only the counter grows, 0.05 per frame.
-            float aa = blackBirdCount/100f;
             BlackBird.GetComponentInChildren<Animator>().speed = 1f;
         }
         else if(gameManager.tap>0)
