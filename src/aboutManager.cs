@@ -5,13 +5,13 @@ using UnityEngine.UI;
 /// Fills the attached Text with fixed about text and returns to the home scene.
 /// </summary>
 public class aboutManager : MonoBehaviour {
-    Text ll;
+    Text aboutText;
         public static Text tm;
         string restText;
     void Start () {
-       ll=GetComponent<Text>();
+       aboutText=GetComponent<Text>();
 
-            ll.text= "Bullet Boy\n\nLicense Version 1.0" + "\n\nPowered by Solvorix Game Studio" + "\n\nEmail:\n contact@studio.example";
+            aboutText.text= "Bullet Boy\n\nLicense Version 1.0" + "\n\nPowered by Solvorix Game Studio" + "\n\nEmail:\n contact@studio.example";
 
 	}
        public void back()
