@@ -75,7 +75,7 @@ public class sleepAway : MonoBehaviour
             ps.Play();
             Instantiate(ps, this.transform.position, Quaternion.identity);
             soundManager.ins.playBlockHit();
-            StartCoroutine(openFaliBox());
+            StartCoroutine(openFailBox());
         }
         if (col.gameObject.tag == "coin")
         {
@@ -91,7 +91,7 @@ public class sleepAway : MonoBehaviour
 
 
     }
-    IEnumerator openFaliBox()
+    IEnumerator openFailBox()
     {
         // The one-second delay lets the crash particles play before the fail box appears.
         yield return new WaitForSeconds(1f);
