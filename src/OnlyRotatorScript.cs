@@ -39,11 +39,11 @@ public class OnlyRotatorScript : MonoBehaviour
         }
 
     }
-    void RotatorMethod(Vector3 dirction)
+    void RotatorMethod(Vector3 direction)
     {
         // Spins at 10 × rotateSpeed degrees per second; for example, rotateSpeed 3 turns 30° each
         // second.
-        transform.Rotate(dirction * Time.deltaTime * 10 * rotateSpeed);
+        transform.Rotate(direction * Time.deltaTime * 10 * rotateSpeed);
 
     }
 }
